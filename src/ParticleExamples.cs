@@ -1,0 +1,16 @@
+/*
+ * Serializable record describing one particle effect example: its text, prefab and placement.
+ */
+using UnityEngine;
+
+[System.Serializable]
+public class ParticleExamples
+{
+    public string title;
+    [TextArea]
+    public string description;
+    public bool isWeaponEffect;
+    public GameObject particleSystemGO;
+    public Vector3 particlePosition;
+    public Vector3 particleRotation;
+}

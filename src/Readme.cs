@@ -1,0 +1,19 @@
+/*
+ * Asset data holding an icon, a title and text sections, each with heading, body and link.
+ */
+using System;
+using UnityEngine;
+
+public class Readme : ScriptableObject
+{
+    public Texture2D icon;
+    public string title;
+    public Section[] sections;
+    public bool loadedLayout;
+
+    [Serializable]
+    public class Section
+    {
+        public string heading, text, linkText, url;
+    }
+}
