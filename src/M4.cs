@@ -185,10 +185,11 @@ public class M4 : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the Animator cached in Start, so it must be called after Start has run.
+    /// Fetches the Animator itself, so it also works if called before Start.
     /// </summary>
     public void Basla()
     {
+        anismasyon = gameObject.GetComponent<Animator>();
         anismasyon.Play("basla");
     }
     void Atesedemez()
