@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -48,7 +47,7 @@ namespace UnityEngine.SceneManagement
             }
             pending = null;
             Engine.Unload();
-            active = new Scene { name = scenes[index].name, buildIndex = index };
+            active = new Scene { name = scenes[index].name };
             operation.progress = 1;
             operation.isDone = true;
             scenes[index].layout();

@@ -24,7 +24,7 @@ public class AnamenuTests : OyunTesti
         {
             Kare();
             dolum.Add(menu.sldr.value);
-        } while (SceneManager.GetActiveScene().buildIndex != 1 && dolum.Count < 10);
+        } while (SceneManager.GetActiveScene().name != "Oyun" && dolum.Count < 10);
 
         Assert.True(dolum.Count > 2);
         Assert.Equal(dolum.OrderBy(v => v), dolum);
