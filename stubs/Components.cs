@@ -22,12 +22,11 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass = 1;
         public Vector3 velocity;
 
-        /// <summary>A Force acts over one fixed step of 0.02 seconds, an Impulse at once.</summary>
+        /// <summary>On a mass of 1, a Force acts over one fixed step of 0.02 seconds, an Impulse at once.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += force / mass * (mode == ForceMode.Impulse ? 1 : 0.02f);
+            velocity += force * (mode == ForceMode.Impulse ? 1 : 0.02f);
 
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.rotation * force, mode);
 

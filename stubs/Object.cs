@@ -133,7 +133,7 @@ namespace UnityEngine
         internal bool awoken, started;
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public override string name => gameObject.name;
         internal override GameObject Owner => gameObject;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
