@@ -20,7 +20,7 @@ public class Inek : MonoBehaviour
     public void Canazalt()
     {
         can--;
-        if (can <= 0)
+        if (can == 0)
         {
             Yoket();
         }

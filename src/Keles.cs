@@ -65,9 +65,8 @@ public class Keles : MonoBehaviour
     {
         Input.GetKey(KeyCode.D);
 
-        // The modulo test depends on the reserve: e.g. 7 rounds with reserve 90 gives 7 and
-        // reloads, while 0 rounds gives 0 and does not.
-        if (Input.GetKey(KeyCode.R) && mermisayisi != sarsormermisayisi && mermisayisi % toplammermi != 0)
+        // As in Sarsordegistir: only when the magazine isn't full and the reserve isn't empty.
+        if (Input.GetKey(KeyCode.R) && mermisayisi != sarsormermisayisi && toplammermi != 0)
         {
             atesEdebilirmi = false;
             anismasyon.Play("degis");
@@ -82,9 +81,6 @@ public class Keles : MonoBehaviour
             GameObject havuz = GameObject.FindWithTag("objhavuz");
             havuz.GetComponent<objelerkontrol>().KovanCikar();
             havuz.GetComponent<objelerkontrol>().MermiCikar();
-
-            // Runs before Update's decrement, so it shows the count from before this shot.
-            mermi_txt.text = mermisayisi.ToString();
             if (Physics.Raycast(benimCamera.transform.position, benimCamera.transform.forward, out ray, mesafe))
             {
                 if (ray.transform.gameObject.CompareTag("dusman"))
@@ -114,10 +110,11 @@ public class Keles : MonoBehaviour
         }
         if (Input.GetKey(KeyCode.Mouse0))
         {
-            if (atesEdebilirmi && Time.time > iceridenatesEtmekSikligi && mermisayisi >= 0)
+            if (atesEdebilirmi && Time.time > iceridenatesEtmekSikligi && mermisayisi > 0)
             {
                 AtesEt();
                 mermisayisi -= 1;
+                mermi_txt.text = mermisayisi.ToString();
                 // Sets the next allowed time, e.g. a shot at 2.0 with a 0.1 interval blocks
                 // further shots until after 2.1.
                 iceridenatesEtmekSikligi = Time.time + disaridanatesEtmeSiklik;
@@ -142,19 +139,19 @@ public class Keles : MonoBehaviour
                     if (yedekmermi > sarsormermisayisi)
                     {
                         mermisayisi = sarsormermisayisi;
-                        toplammermi = (yedekmermi - sarsormermisayisi) + 1;
+                        toplammermi = yedekmermi - sarsormermisayisi;
                     }
                     else
                     {
-                        toplammermi += mermisayisi + 1;
-                        mermisayisi = 0;
+                        mermisayisi = yedekmermi;
+                        toplammermi = 0;
                     }
                 }
                 else
                 {
-                    // Large reserve: e.g. capacity 30, magazine 10 and reserve 90 give reserve 71
+                    // Large reserve: e.g. capacity 30, magazine 10 and reserve 90 give reserve 70
                     // and magazine 30.
-                    toplammermi -= (sarsormermisayisi - mermisayisi) - 1;
+                    toplammermi -= sarsormermisayisi - mermisayisi;
                     mermisayisi = sarsormermisayisi;
                 }
                 mermi_txt.text = mermisayisi.ToString();
@@ -172,7 +169,7 @@ public class Keles : MonoBehaviour
                 else
                 {
 
-                    toplammermi -= (sarsormermisayisi) - 1;
+                    toplammermi -= sarsormermisayisi;
                     mermisayisi = sarsormermisayisi;
                 }
                 mermi_txt.text = mermisayisi.ToString();

@@ -62,9 +62,8 @@ public class M4 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // With reserve 90, a magazine of 7 gives 7 % 90 = 7 and the reload starts; an empty
-        // magazine gives 0 and it does not.
-        if (Input.GetKey(KeyCode.R) && mermisayisi != sarsormermisayisi && mermisayisi % toplammermi != 0)
+        // As in Sarsordegistir: the magazine is below capacity and the reserve is not empty.
+        if (Input.GetKey(KeyCode.R) && mermisayisi != sarsormermisayisi && toplammermi != 0)
         {
             atesEdebilirmi = false;
             anismasyon.Play("degis");
@@ -79,10 +78,6 @@ public class M4 : MonoBehaviour
             GameObject havuz = GameObject.FindWithTag("objhavuz");
             havuz.GetComponent<objelerkontrol>().KovanCikar();
             havuz.GetComponent<objelerkontrol>().MermiCikar();
-
-            // Set before the decrement that follows in Update, so it shows the count from before
-            // this shot.
-            mermi_txt.text = mermisayisi.ToString();
             if (Physics.Raycast(benimCamera.transform.position, benimCamera.transform.forward, out ray, mesafe))
             {
                 if (ray.transform.gameObject.CompareTag("dusman"))
@@ -112,10 +107,11 @@ public class M4 : MonoBehaviour
         }
         if (Input.GetKey(KeyCode.Mouse0))
         {
-            if (atesEdebilirmi && Time.time > iceridenatesEtmekSikligi && mermisayisi >= 0)
+            if (atesEdebilirmi && Time.time > iceridenatesEtmekSikligi && mermisayisi > 0)
             {
                 AtesEt();
                 mermisayisi -= 1;
+                mermi_txt.text = mermisayisi.ToString();
                 // E.g. a shot at Time.time 2.0 with a 0.1 interval holds the next one until after
                 // 2.1.
                 iceridenatesEtmekSikligi = Time.time + disaridanatesEtmeSiklik;
@@ -140,19 +136,19 @@ public class M4 : MonoBehaviour
                     if (yedekmermi > sarsormermisayisi)
                     {
                         mermisayisi = sarsormermisayisi;
-                        toplammermi = (yedekmermi - sarsormermisayisi) + 1;
+                        toplammermi = yedekmermi - sarsormermisayisi;
                     }
                     else
                     {
-                        toplammermi += mermisayisi + 1;
-                        mermisayisi = 0;
+                        mermisayisi = yedekmermi;
+                        toplammermi = 0;
                     }
                 }
                 else
                 {
                     // Reserve larger than a magazine: e.g. capacity 30, magazine 10 and reserve 90
-                    // end with 30 and 71.
-                    toplammermi -= (sarsormermisayisi - mermisayisi) - 1;
+                    // end with 30 and 70.
+                    toplammermi -= sarsormermisayisi - mermisayisi;
                     mermisayisi = sarsormermisayisi;
                 }
                 mermi_txt.text = mermisayisi.ToString();
@@ -170,7 +166,7 @@ public class M4 : MonoBehaviour
                 else
                 {
 
-                    toplammermi -= (sarsormermisayisi) - 1;
+                    toplammermi -= sarsormermisayisi;
                     mermisayisi = sarsormermisayisi;
                 }
                 mermi_txt.text = mermisayisi.ToString();

@@ -21,7 +21,7 @@ public class Objehavuzkontrol : MonoBehaviour
         {
             objesirasi = 0;
         }
-        objesirasi++;
+        objesirasi = (objesirasi + 1) % 8;
     }
 
     public void MermiOlsutur()
@@ -37,6 +37,6 @@ public class Objehavuzkontrol : MonoBehaviour
         {
             kursunsirasi = 0;
         }
-        kursunsirasi++;
+        kursunsirasi = (kursunsirasi + 1) % 8;
     }
 }

@@ -28,6 +28,7 @@ public class OyunkontrolEt : MonoBehaviour
     {
         if (baslangicdusman >= 0)
             StartCoroutine(dusmnaCikar());
+        oldurulendusman = 0;
         Cantxt.text = can.ToString();
         Oldurulendusmantxt.text = oldurulendusman.ToString();
     }
@@ -55,6 +56,7 @@ public class OyunkontrolEt : MonoBehaviour
 
         if (oldurulendusman >= 50) {
             SceneManager.LoadSceneAsync(2);
+            enabled = false;
         }
         void silahdegistir(int silahno)
         {
@@ -83,6 +85,7 @@ public class OyunkontrolEt : MonoBehaviour
                 silahlar[q].SetActive(true);
 
             }
+            indext = q;
 
         }
 

@@ -50,7 +50,7 @@ public class Sniper : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.R))
         {
-            if (mermisayisi != sarsormermisayisi && mermisayisi % toplammermi != 0 )
+            if (mermisayisi != sarsormermisayisi && toplammermi != 0)
             {
                 atesEdebilirmi = false;
               anismasyon.Play("degistir");
@@ -85,7 +85,6 @@ public class Sniper : MonoBehaviour
             anismasyon.Play("sekme");
             GameObject clone = Instantiate(kovanobjesi, kovancikisnoktasi.transform.position, kovancikisnoktasi.transform.rotation);
             clone.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(50,1,0) * 150);
-            mermi_txt.text = mermisayisi.ToString();
             RaycastHit ray;
             bool raymi=Physics.Raycast(benimCamera.transform.position, benimCamera.transform.forward, out ray, mesafe);
 
@@ -114,10 +113,11 @@ public class Sniper : MonoBehaviour
 
         if (Input.GetKey(KeyCode.Mouse0) )
         {
-            if (atesEdebilirmi && Time.time > iceridenatesEtmekSikligi && mermisayisi >= 0)
+            if (atesEdebilirmi && Time.time > iceridenatesEtmekSikligi && mermisayisi > 0)
             {
                 AtesEt();
                 mermisayisi--;
+                mermi_txt.text = mermisayisi.ToString();
                 iceridenatesEtmekSikligi = Time.time + disaridanatesEtmeSiklik;
             }
             else
@@ -138,7 +138,7 @@ public class Sniper : MonoBehaviour
             case "mermivar":
                 if (toplammermi > sarsormermisayisi)
                 {
-                    toplammermi -= (sarsormermisayisi - mermisayisi) - 1;
+                    toplammermi -= sarsormermisayisi - mermisayisi;
                     mermisayisi = sarsormermisayisi;
 
                 }
@@ -148,13 +148,13 @@ public class Sniper : MonoBehaviour
                     if (mermidoldur > sarsormermisayisi)
                     {
                         mermisayisi = sarsormermisayisi;
-                        toplammermi = (mermidoldur - sarsormermisayisi) + 1;
+                        toplammermi = mermidoldur - sarsormermisayisi;
 
                     }
                     else
                     {
-                        toplammermi += mermisayisi + 1;
-                        mermisayisi = 0;
+                        mermisayisi = mermidoldur;
+                        toplammermi = 0;
                         
                     }
                 }
@@ -166,7 +166,7 @@ public class Sniper : MonoBehaviour
                 if (toplammermi >sarsormermisayisi)
                 {
 
-                    toplammermi -=  sarsormermisayisi-1;
+                    toplammermi -=  sarsormermisayisi;
                     mermisayisi = sarsormermisayisi;
                 }
                 else

@@ -18,34 +18,36 @@ namespace UnityEngine.SceneManagement
     {
         static readonly Dictionary<int, (string name, Action layout)> scenes = new Dictionary<int, (string, Action)>();
         static Scene active;
-        static (int index, AsyncOperation operation)? pending;
+        static readonly Queue<(int index, AsyncOperation operation)> pending = new Queue<(int, AsyncOperation)>();
 
         /// <summary>Stand-in only: a host registers each scene by build index and name, as the code that lays it out.</summary>
         public static void Register(int buildIndex, string name, Action layout) => scenes[buildIndex] = (name, layout);
 
         public static Scene GetActiveScene() => active;
 
-        /// <summary>Loads at the end of the frame.</summary>
+        /// <summary>Loads at the end of the frame, after the loads asked for before it.</summary>
         public static void LoadScene(string sceneName) =>
-            pending = (scenes.First(s => s.Value.name == sceneName).Key, new AsyncOperation { progress = 0.9f });
+            pending.Enqueue((scenes.First(s => s.Value.name == sceneName).Key, new AsyncOperation { progress = 0.9f }));
 
-        /// <summary>Loads over a few frames; asked again for the same scene while pending, it gives the same operation.</summary>
+        /// <summary>Loads over a few frames, after the loads asked for before it; each call is a load of its own.</summary>
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
         {
-            if (pending?.index != sceneBuildIndex) pending = (sceneBuildIndex, new AsyncOperation());
-            return pending.Value.operation;
+            var operation = new AsyncOperation();
+            pending.Enqueue((sceneBuildIndex, operation));
+            return operation;
         }
 
         /// <summary>The end of a frame: progress climbs to 0.9, then the scene's objects go and the new scene is laid out.</summary>
         internal static void Advance()
         {
-            if (!(pending is (int index, AsyncOperation operation))) return;
+            if (!pending.TryPeek(out var load)) return;
+            (int index, AsyncOperation operation) = load;
             if (operation.progress < 0.9f)
             {
                 operation.progress = Math.Min(operation.progress + 0.3f, 0.9f);
                 return;
             }
-            pending = null;
+            pending.Dequeue();
             Engine.Unload();
             active = new Scene { name = scenes[index].name };
             operation.progress = 1;
@@ -56,7 +58,7 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             scenes.Clear();
-            pending = null;
+            pending.Clear();
             active = default;
         }
     }

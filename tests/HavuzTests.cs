@@ -68,13 +68,10 @@ public class HavuzTests : OyunTesti
             Assert.True(havuz.kursunlar[i].GetComponent<Rigidbody>().velocity.z > 0);
         }
         foreach (GameObject g in havuz.kovanobjeler.Concat(havuz.kursunlar)) g.transform.position = Vector3.zero;
-        for (int i = 0; i < 2; i++)
-        {
-            havuz.Objeolusutur();
-            havuz.MermiOlsutur();
-        }
-        Assert.Contains(havuz.kovanobjeler, g => g.transform.position.Equals(new Vector3(1, 2, 3)));
-        Assert.Contains(havuz.kursunlar, g => g.transform.position.Equals(new Vector3(4, 5, 6)));
+        havuz.Objeolusutur();
+        havuz.MermiOlsutur();
+        Assert.Equal(new Vector3(1, 2, 3), havuz.kovanobjeler[0].transform.position);
+        Assert.Equal(new Vector3(4, 5, 6), havuz.kursunlar[0].transform.position);
     }
 
     [Fact]

@@ -38,8 +38,10 @@ public class OyunTests : OyunTesti
     [Fact]
     public void KillCountIsShownAndFiftyKillsLoadTheEndScene()
     {
-        SceneManager.Register(2, "Son", () => { });
+        int sonlar = 0;
+        SceneManager.Register(2, "Son", () => sonlar++);
         OyunkontrolEt kontrol = Kontrol();
+        Kare();
         OyunkontrolEt.oldurulendusman = 49;
         Bekle(0.2f);
         Assert.Equal("49", kontrol.Oldurulendusmantxt.text);
@@ -48,6 +50,7 @@ public class OyunTests : OyunTesti
         OyunkontrolEt.oldurulendusman = 50;
         Bekle(0.2f);
         Assert.Equal("Son", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, sonlar);
     }
 
     [Fact]
@@ -83,12 +86,15 @@ public class OyunTests : OyunTesti
         Assert.Equal(1, Time.timeScale);
 
         kontrol.Oyunudurdur();
+        OyunkontrolEt.oldurulendusman = 3;
         kontrol.bastanbasla();
         Kare();
         Assert.False(kontrol);
         kontrol = (OyunkontrolEt)Object.FindObjectOfType(typeof(OyunkontrolEt));
         Assert.NotNull(kontrol);
         Assert.Equal(1, Time.timeScale);
+        Kare();
+        Assert.Equal(0, OyunkontrolEt.oldurulendusman);
         kontrol.Cikisyap();
         Assert.True(Application.quitRequested);
     }
@@ -172,6 +178,7 @@ public class OyunTests : OyunTesti
         Assert.False(inek.dont.activeSelf);
         inek.Canazalt();
         Assert.True(inek.dont.activeSelf);
+        inek.Canazalt();
         Assert.Equal(95, kontrol.can);
         Assert.Contains("olmek", inek.GetComponent<Animator>().triggers);
         Bekle(1.9f);

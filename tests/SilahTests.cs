@@ -88,49 +88,66 @@ public class SilahTests : OyunTesti
         Assert.Equal(1, OyunkontrolEt.oldurulendusman);
     }
 
+    /// <summary>Keles, M4 and Sniper, each with its reload animation and the event that refills it.</summary>
+    static (dynamic silah, string anim, string olay)[] Tufekler(Camera kamera) => new (dynamic, string, string)[]
+    {
+        (Silah<Keles>(kamera), "degis", "Sarsordegistir"), (Silah<M4>(kamera), "degis", "Sarsordegistir"),
+        (Silah<Sniper>(kamera), "degistir", "sarsordegistir"),
+    };
+
     [Fact]
-    public void EmptyKelesPlaysTheEmptySound()
+    public void EmptyMagazinePlaysTheEmptySoundAndFiresNothing()
     {
         Havuz();
-        Keles keles = Silah<Keles>(Kontrol().benimCamera);
+        var tufekler = Tufekler(Kontrol().benimCamera);
         Kare();
-        keles.mermisayisi = 0;
+        foreach (var (silah, _, _) in tufekler) silah.mermisayisi = 0;
 
         Bas(KeyCode.Mouse0, 5);
-        Assert.True(keles.mermibitis.isPlaying);
+        foreach (var (silah, _, _) in tufekler)
+        {
+            Assert.True(silah.mermibitis.isPlaying);
+            Assert.Equal(0, (int)silah.mermisayisi);
+        }
     }
 
     [Fact]
-    public void RWithAPartFullMagazineReloadsThroughTheAnimationEvent()
+    public void RReloadsThroughTheAnimationEventWhenTheMagazineIsNotFullAndTheReserveIsNot()
     {
-        Keles keles = Silah<Keles>(Kontrol().benimCamera);
+        var tufekler = Tufekler(Kontrol().benimCamera);
         Kare();
         Bas(KeyCode.R);
-        Assert.True(keles.atesEdebilirmi);
-
-        keles.mermisayisi = 20;
+        foreach (var (silah, _, _) in tufekler) (silah.mermisayisi, silah.toplammermi) = (20, 0);
         Bas(KeyCode.R);
-        Assert.False(keles.atesEdebilirmi);
-        Assert.Equal("degis", keles.GetComponent<Animator>().state);
-        keles.gameObject.SendMessage("Sarsordegistir");
-        Assert.Equal(30, keles.mermisayisi);
-        Assert.Equal(81, keles.toplammermi);
-        Assert.Equal("81", keles.sarsor_txt.text);
+        foreach (var (silah, _, _) in tufekler) Assert.True(silah.atesEdebilirmi);
+
+        foreach (var (silah, _, _) in tufekler) (silah.mermisayisi, silah.toplammermi) = (0, 90);
+        Bas(KeyCode.R);
+        foreach (var (silah, anim, olay) in tufekler)
+        {
+            Assert.False(silah.atesEdebilirmi);
+            Assert.Equal(anim, silah.GetComponent<Animator>().state);
+            silah.gameObject.SendMessage(olay);
+            Assert.Equal(30, (int)silah.mermisayisi);
+            Assert.Equal(60, (int)silah.toplammermi);
+            Assert.Equal("60", silah.sarsor_txt.text);
+        }
     }
 
     [Theory]
-    [InlineData(20, 25, 30, 16)]
+    [InlineData(20, 90, 30, 80)]
+    [InlineData(20, 25, 30, 15)]
+    [InlineData(10, 15, 25, 0)]
     [InlineData(0, 12, 12, 0)]
-    [InlineData(0, 90, 30, 61)]
-    public void SarsordegistirMovesReserveRoundsIntoTheMagazine(int sarsor, int yedek, int sonSarsor, int sonYedek)
+    public void RefillMovesReserveRoundsIntoTheMagazine(int sarsor, int yedek, int sonSarsor, int sonYedek)
     {
-        Keles keles = Silah<Keles>(Kontrol().benimCamera);
-        keles.mermisayisi = sarsor;
-        keles.toplammermi = yedek;
-
-        keles.gameObject.SendMessage("Sarsordegistir");
-        Assert.Equal(sonSarsor, keles.mermisayisi);
-        Assert.Equal(sonYedek, keles.toplammermi);
+        foreach (var (silah, _, olay) in Tufekler(Kontrol().benimCamera))
+        {
+            (silah.mermisayisi, silah.toplammermi) = (sarsor, yedek);
+            silah.gameObject.SendMessage(olay);
+            Assert.Equal(sonSarsor, (int)silah.mermisayisi);
+            Assert.Equal(sonYedek, (int)silah.toplammermi);
+        }
     }
 
     [Fact]
