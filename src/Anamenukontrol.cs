@@ -16,7 +16,7 @@ public class Anamenukontrol : MonoBehaviour
 
     public void Oyunabasla()
     {
-        StartCoroutine(Sahneyukle()); ;
+        StartCoroutine(Sahneyukle());
     }
 
     IEnumerator Sahneyukle()

@@ -63,8 +63,6 @@ public class Keles : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Input.GetKey(KeyCode.D);
-
         // As in Sarsordegistir: only when the magazine isn't full and the reserve isn't empty.
         if (Input.GetKey(KeyCode.R) && mermisayisi != sarsormermisayisi && toplammermi != 0)
         {
