@@ -28,8 +28,7 @@ public class Anamenukontrol : MonoBehaviour
         {
             // Load progress reaches 0.9 before activation, so dividing by 0.9 fills the bar; 0.45
             // shows 0.5.
-            float bas = Mathf.Clamp01(oprt.progress/.9f);
-            sldr.value = bas;
+            sldr.value = Mathf.Clamp01(oprt.progress/.9f);
             yield return null;
         }
     }

@@ -86,9 +86,7 @@ public class Sniper : MonoBehaviour
             GameObject clone = Instantiate(kovanobjesi, kovancikisnoktasi.transform.position, kovancikisnoktasi.transform.rotation);
             clone.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(50,1,0) * 150);
             RaycastHit ray;
-            bool raymi=Physics.Raycast(benimCamera.transform.position, benimCamera.transform.forward, out ray, mesafe);
-
-            if (raymi)
+            if (Physics.Raycast(benimCamera.transform.position, benimCamera.transform.forward, out ray, mesafe))
             {
                 Debug.Log(ray.transform.name);
                 if (ray.transform.gameObject.CompareTag("dusman"))
