@@ -28,17 +28,17 @@ public class Objectpooling : MonoSingilton<Objectpooling>
         }
     }
 
-    public GameObject GetPoolObject(int objectytpe)
+    public GameObject GetPoolObject(int objecttype)
     {
-        if (objectytpe >= pools.Length)
+        if (objecttype >= pools.Length)
         {
             return null;
         }
-        if (pools[objectytpe].pooleObjects.Count <= 0)
+        if (pools[objecttype].pooleObjects.Count <= 0)
         {
-            AddsizePool(5f, objectytpe);
+            AddsizePool(5f, objecttype);
         }
-        GameObject nesne = pools[objectytpe].pooleObjects.Dequeue();
+        GameObject nesne = pools[objecttype].pooleObjects.Dequeue();
         nesne.SetActive(true);
         return nesne;
     }
@@ -53,9 +53,9 @@ public class Objectpooling : MonoSingilton<Objectpooling>
         poolGameObject.SetActive(false);
     }
 
-    public void AddsizePool(float anout, int objecttype)
+    public void AddsizePool(float amount, int objecttype)
     {
-        for (int i = 0; i < anout; i++)
+        for (int i = 0; i < amount; i++)
         {
             GameObject clone = Instantiate(pools[objecttype].prefab);
             clone.SetActive(false);

@@ -27,13 +27,13 @@ public class OyunkontrolEt : MonoBehaviour
     void Start()
     {
         if (baslangicdusman >= 0)
-            StartCoroutine(dusmnaCikar());
+            StartCoroutine(dusmanCikar());
         oldurulendusman = 0;
         Cantxt.text = can.ToString();
         Oldurulendusmantxt.text = oldurulendusman.ToString();
     }
 
-    IEnumerator dusmnaCikar()
+    IEnumerator dusmanCikar()
     {
         while (true)
         {

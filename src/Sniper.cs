@@ -4,7 +4,7 @@ using UnityEngine;
 public class Sniper : MonoBehaviour
 {
     Animator anismasyon;
-    float camposisyon;
+    float camgorusacisi;
     [Header("ayarlar")]
     public float darbegucu;
     public bool atesEdebilirmi;
@@ -36,7 +36,7 @@ public class Sniper : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        camposisyon = benimCamera.fieldOfView;
+        camgorusacisi = benimCamera.fieldOfView;
         
         mermisayisi = sarsormermisayisi;
         anismasyon = GetComponent<Animator>();

@@ -35,11 +35,11 @@ public class objelerkontrol : MonoBehaviour
     }
     public void MermiCikar()
     {
-        GameObject gnesne1 = MonoSingilton<Objectpooling>.Instance.GetPoolObject(1);
-        gnesne1.transform.position = merminoktasi[0].transform.position;
-        gnesne1.transform.rotation = merminoktasi[0].transform.rotation;
-        gnesne1.GetComponent<Rigidbody>().velocity= merminoktasi[0].transform.forward*500f;        
-        Mermis.Enqueue(gnesne1);
+        GameObject gnesne = MonoSingilton<Objectpooling>.Instance.GetPoolObject(1);
+        gnesne.transform.position = merminoktasi[0].transform.position;
+        gnesne.transform.rotation = merminoktasi[0].transform.rotation;
+        gnesne.GetComponent<Rigidbody>().velocity= merminoktasi[0].transform.forward*500f;        
+        Mermis.Enqueue(gnesne);
     }
 
 
